@@ -54,7 +54,7 @@ public class ArtManager : MonoBehaviour
 				if (artPiece.transform.position == positionOfNextArtPieceToReveal)
 				{
 					// The player must be between one and two spacings in front of the piece; at
-					// the start that is z between 0 and 200 for the piece at 200.
+					// the start that is z between 0 and 100 for the piece at 200.
 					if (locCurrent.z < artPiece.transform.position.z - artSpacing)
 					{
 						if (locCurrent.z > artPiece.transform.position.z - artSpacing * 2)
