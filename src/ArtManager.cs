@@ -60,7 +60,7 @@ public class ArtManager : MonoBehaviour
 						if (locCurrent.z > artPiece.transform.position.z - artSpacing * 2)
 						{
 							artPiece.transform.parent.gameObject.SetActive(true);
-							positionOfNextArtPieceToReveal.z += 100;
+							positionOfNextArtPieceToReveal.z += artSpacing;
 							// The piece at z 900 is the last one; revealing it also shows the
 							// logos.
 							if (artPiece.transform.position.z == 900)
