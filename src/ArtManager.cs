@@ -27,10 +27,8 @@ public class ArtManager : MonoBehaviour
 
         artPieces = GameObject.FindGameObjectsWithTag("Art");
 		firstArtPiece = GameObject.Find("painting_1_square");
-        int i = 0;
 		foreach (var artPiece in artPieces)
 		{
-			i++;
 			artPiece.GetComponent<MeshRenderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.TwoSided;
 			artPiece.AddComponent<BoxCollider>();
 			artPiece.transform.parent.gameObject.SetActive(false);
