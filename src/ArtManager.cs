@@ -33,8 +33,8 @@ public class ArtManager : MonoBehaviour
 			artPiece.AddComponent<BoxCollider>();
 			artPiece.transform.parent.gameObject.SetActive(false);
 		}
-		// Started after the loop so the first painting stays visible even though it is also tagged
-		// Art.
+		// Shown again after the loop so the first painting stays visible even though it is also
+		// tagged Art.
 		firstArtPiece.transform.parent.gameObject.SetActive(true);
 	}
 	void Update()
